@@ -43,7 +43,6 @@ public class touchScripts : MonoBehaviour
     {
         score = Convert.ToInt32(playrScore);
         scoreText.text = score.ToString();
-        Application.Quit();
     }
     // Update is called once per frame
     void Update()

@@ -51,9 +51,10 @@ public class PlayTests
     }
 
     [Fact]
-    public void ScoreShowsTheGivenScoreAndQuits()
+    public void ScoreShowsTheGivenScoreAndPlayGoesOn()
     {
-        string[] lines = Play("score 1234\nwait 1");
-        Assert.Equal(new[] { "0 s: score 1234, enemy 10 (0, 0, 0, 0), player 0 (0, 0, 0, 0), sounds 0/0, death False, attack False, idle False", "quit at 0 s", "" }, lines[1..]);
+        string[] lines = Play("score 1234\ntap 540 960");
+        Assert.Equal("0 s: score 1234, enemy 10 (0, 0, 0, 0), player 0 (0, 0, 0, 0), sounds 0/0, death False, attack False, idle False", lines[1]);
+        Assert.Contains("score 1284, enemy 9", lines[2]);
     }
 }
