@@ -39,9 +39,9 @@ public class touchScripts : MonoBehaviour
         enemyHurt = GetComponent<AudioSource>();
     }
 
-    public void UpdateVariable(string playrScore)
+    public void UpdateVariable(string playerScore)
     {
-        score = Convert.ToInt32(playrScore);
+        score = Convert.ToInt32(playerScore);
         scoreText.text = score.ToString();
     }
     // Update is called once per frame
